@@ -40,6 +40,7 @@ public class Entire_Enemy_Move : MonoBehaviour
         // here.
         TrapMove_Speed = 1.0f;
         Stop_Speed = 1.0f;
+        Serch_WayPoint();
     }
 
     void Update ()

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Rect = UnityEngine.Rect;
-using LobbyScene;
-using UnityEngine.SceneManagement;
 
 
 public class Entire_Player_Move : MonoBehaviour {
@@ -72,6 +69,7 @@ public class Entire_Player_Move : MonoBehaviour {
         HalfHeight = Screen.width / 2;
         Accel_Time = 0;
         TrapMove_Speed = 1;
+        Start_WayPont();
     }
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 
 using UnityEngine.UI;
-using JsonFx.Json;
 
 /// <summary>
 /// Keeps the player's health and shield values, draws their bars and floating combat text, and
@@ -369,8 +368,8 @@ public class Player_Hpbar_Script : MonoBehaviour
 			
 			
 			Player_Hit_Ani.SetBool("Camera_Shake_1", false);
-			Player_Hit_Ani.SetBool("Camera_Shake_1", false);
-			Player_Hit_Ani.SetBool("Camera_Shake_1", false);
+			Player_Hit_Ani.SetBool("Camera_Shake_2", false);
+			Player_Hit_Ani.SetBool("Camera_Shake_3", false);
 
 			
 			if(RandNumber == 0) {
