@@ -164,19 +164,13 @@ public class Stage
 		Boss_Move.Boss_MaxSpeed = 1.5f;
 		Boss_Move.Boss_Ani = Boss_Obj_Group.AddComponent<Animator>();
 
-		Enemy_Hpbar_Script Boss_Hpbar = Boss_Colider.AddComponent<Enemy_Hpbar_Script>();
-		Boss_Hpbar.Enum_Unit = _Unit.Boss;
-		Boss_Hpbar.Canvas_Parent_Obj = Canvas_Obj;
-		Boss_Hpbar.HpBar_Prefab = HpBar_Prefab;
+		Enemy_Hpbar_Script Boss_Hpbar = Enemy(Boss_Colider, _Unit.Boss, 1200);
 		Boss_Hpbar.HpBar_UI_Controll = Ui<Image>("Boss_HpBar", Canvas_Obj.transform);
 		Boss_Hpbar.HpBar_UI_Controll_Shadow = Ui<Image>("Boss_HpBar_Shadow", Canvas_Obj.transform);
 		Boss_Hpbar.Health_Text = Ui<Text>("Boss_HpText", Canvas_Obj.transform);
-		Boss_Hpbar.Damage_Text_Prefab = Boss_Hpbar.Big_Text_Prefab = Boss_Hpbar.Potion_Text_Prefab = Text_Prefab;
 		Boss_Hpbar.Unit_Obj[0] = Boss_Obj_Group;
 		Boss_Obj_Group.AddComponent<SpriteRenderer>();
 		Boss_Hpbar.HpBar_Distance = 0.8f;
-		Boss_Hpbar.Health_MaxVal = 1200;
-		Boss_Hpbar.Enemy_Defense = 30;
 		Boss_Hpbar.Boss_Ani = Boss_Move.Boss_Ani;
 
 		Entire_AutoLook Boss_Look = Boss_Colider.AddComponent<Entire_AutoLook>();
@@ -206,6 +200,18 @@ public class Stage
 			Serve.Path_Advance = i + 1 < Tiles.Length ? Tiles[i + 1] : null;
 			Serve.Path_Backward = i > 0 ? Tiles[i - 1] : null;
 		}
+	}
+
+	public Enemy_Hpbar_Script Enemy(GameObject Go, _Unit Unit, float Health)
+	{
+		Enemy_Hpbar_Script Hpbar = Go.AddComponent<Enemy_Hpbar_Script>();
+		Hpbar.Enum_Unit = Unit;
+		Hpbar.Canvas_Parent_Obj = Canvas_Obj;
+		Hpbar.HpBar_Prefab = HpBar_Prefab;
+		Hpbar.Damage_Text_Prefab = Hpbar.Big_Text_Prefab = Hpbar.Potion_Text_Prefab = Text_Prefab;
+		Hpbar.Health_MaxVal = Health;
+		Hpbar.Enemy_Defense = 30;
+		return Hpbar;
 	}
 
 	public GameObject Hazard(string Name, int Damage, float Radius)
