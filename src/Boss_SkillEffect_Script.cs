@@ -20,7 +20,7 @@ public class Boss_SkillEffect_Script : MonoBehaviour
 	
 	void Update () {
 		// Target_Trans must be set before the first frame and outlive the effect, or this throws.
-		transform.position	=	Target_Trans.transform.position 	+	 Target_Trans.transform.localRotation * Move_Vector3;
+		transform.position	=	Target_Trans.transform.position 	+	 Target_Trans.transform.rotation * Move_Vector3;
 		transform.rotation	=	Target_Trans.transform.rotation;
 	}
 

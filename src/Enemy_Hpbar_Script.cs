@@ -230,9 +230,13 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 			if (HpBar_UI_Controll_Shadow != null) 
 			{
 				// The shadow bar's target is the new fill; after 1.5 s it shrinks by 0.001 every
-				// 0.02 s, about 0.05 per second, until it drops below that target.
+				// 0.02 s, about 0.05 per second, until it drops below that target. A drain under
+				// way goes on to the new target.
 				Health_CurrentVal_Shadow = Health_CurrentVal * Health_MaxValue_ControllType;
-				InvokeRepeating("HealthBar_Delay_Method" , 1.5f , 0.02f);
+				if (!IsInvoking("HealthBar_Delay_Method")) 
+				{
+					InvokeRepeating("HealthBar_Delay_Method" , 1.5f , 0.02f);
+				}
 			}
 
 			if (Boss_Damge_Sound != null) 
@@ -249,7 +253,10 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 			if (HpBar_UI_Controll_Shadow != null) 
 			{
 				Health_CurrentVal_Shadow = Health_CurrentVal * Health_MaxValue_ControllType;
-				InvokeRepeating("HealthBar_Delay_Method" , 1.5f , 0.02f);
+				if (!IsInvoking("HealthBar_Delay_Method")) 
+				{
+					InvokeRepeating("HealthBar_Delay_Method" , 1.5f , 0.02f);
+				}
 			}
 
 			if (Boss_Damge_Sound != null) 
@@ -264,7 +271,10 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 
 			Unit_ImpactColor("Blue");
 			// Healing moves the shadow straight to the new fill, with no delay.
-			HpBar_UI_Controll_Shadow.fillAmount = Health_CurrentVal_Shadow = Health_CurrentVal * Health_MaxValue_ControllType;
+			if (HpBar_UI_Controll_Shadow != null) 
+			{
+				HpBar_UI_Controll_Shadow.fillAmount = Health_CurrentVal_Shadow = Health_CurrentVal * Health_MaxValue_ControllType;
+			}
 
 			if (Boss_Potion_Sound != null) 
 			{

@@ -51,11 +51,11 @@ public class Entire_Enemy_Move : MonoBehaviour
         // -1 heads toward Path_Advance, 1 toward Path_Backward, and 0 stands still.
         if (Direction_Random == -1)
         {
-            transform.Translate(RightMove_Vector3 * Random_Speed * TrapMove_Speed * Stop_Speed * Time.deltaTime);
+            transform.position += RightMove_Vector3 * Random_Speed * TrapMove_Speed * Stop_Speed * Time.deltaTime;
         }
         else if (Direction_Random == 1)
         {
-            transform.Translate(LeftMove_Vector3 * Random_Speed * TrapMove_Speed * Stop_Speed * Time.deltaTime);
+            transform.position += LeftMove_Vector3 * Random_Speed * TrapMove_Speed * Stop_Speed * Time.deltaTime;
         }
     }
 

@@ -11,6 +11,7 @@ public class Entire_Etc_Move : MonoBehaviour
 
     private Vector3 RightMove_Vector3;
     private Vector3 LeftMove_Vector3;
+    private Vector3 Last_Position;
 
     public float StageBoss_Speed;
     public float StageBoss_DriTime;
@@ -39,6 +40,7 @@ public class Entire_Etc_Move : MonoBehaviour
     {
         Path_Advance_Cacul();
         Path_Backward_Cacul();
+        Last_Position = transform.position;
 
         if (Direction_Random == -1)
         {
@@ -99,8 +101,8 @@ public class Entire_Etc_Move : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             Tagged_Obj = other.gameObject;
-            // Snaps the player to the bridge centre on every physics step, carrying it along.
-            Tagged_Obj.transform.position = this.gameObject.transform.position;
+            // Carries the player by the bridge's last step, so it can still walk off on its own.
+            Tagged_Obj.transform.position += this.gameObject.transform.position - Last_Position;
         }
     }
 

@@ -43,6 +43,9 @@ public class Entire_Player_Move : MonoBehaviour {
     private Coroutine Slow_Coroutine;
     private Coroutine Stun_Coroutine;
     private Coroutine Curse_Coroutine;
+    private Coroutine Miss_Coroutine;
+    private GameObject Temp_Accel_LeftAni;
+    private GameObject Temp_Accel_RightAni;
 
     //-Animation State
     public Animator Player_Ani;
@@ -295,9 +298,10 @@ public class Entire_Player_Move : MonoBehaviour {
                         if (Detection_Index != 0) {
                             Player_Hpbar_Script.Detection_bool = true;
                         }
-                        // Each hard turn starts its own timer, so overlapping turns can clear the
-                        // flag when the earlier timer ends.
-                        StartCoroutine(Miss_DelayTime());
+                        // A new hard turn restarts the timer, so an earlier one cannot cut its
+                        // window short.
+                        if (Miss_Coroutine != null) StopCoroutine(Miss_Coroutine);
+                        Miss_Coroutine = StartCoroutine(Miss_DelayTime());
                     }
                     Right_Bool = false;
                     Left_Bool = false;
@@ -320,7 +324,8 @@ public class Entire_Player_Move : MonoBehaviour {
                         if (Detection_Index != 0) {
                             Player_Hpbar_Script.Detection_bool = true;
                         }
-                        StartCoroutine(Miss_DelayTime());
+                        if (Miss_Coroutine != null) StopCoroutine(Miss_Coroutine);
+                        Miss_Coroutine = StartCoroutine(Miss_DelayTime());
                     }
                     Right_Bool = false;
                     Left_Bool = false;
@@ -398,19 +403,22 @@ public class Entire_Player_Move : MonoBehaviour {
     }
 
     IEnumerator Slow_DelayTime(float Temp_float) {
-        TrapMove_Speed = 0.2f;
+        // A stun that is still running keeps the player still.
+        TrapMove_Speed = (Stun_Coroutine != null) ? 0 : 0.2f;
         yield return new WaitForSeconds(Temp_float);
-        TrapMove_Speed = 1;
+        TrapMove_Speed = (Stun_Coroutine != null) ? 0 : 1;
         Slow_Coroutine = null;
     }
 
 
     public void Stun_Method(float Temp_float) {
-        // Stopping a running stun skips its restore step, so the new coroutine has to be the one
-        // that restores scripts, barrier and effect prefabs.
+        // Stopping a running stun skips its restore step, so the effect prefabs it held aside are
+        // put back here and the new coroutine is the one that restores scripts and barrier.
         if (Stun_Coroutine != null) {
            TrapMove_Speed = 0;
             StopCoroutine(Stun_Coroutine);
+            Accel_LeftAni = Temp_Accel_LeftAni;
+            Accel_RightAni = Temp_Accel_RightAni;
         }
         Stun_Coroutine = StartCoroutine(Stun_DelayTime(Temp_float));
     }
@@ -429,15 +437,15 @@ public class Entire_Player_Move : MonoBehaviour {
         Player_Hpbar_Script.Barrier_Bool = false;
         // The effect prefabs are held aside and nulled so that a hard turn during the stun spawns
         // no effect; they are put back when the stun ends.
-        GameObject Temp_Accel_LeftAni = Accel_LeftAni;
+        Temp_Accel_LeftAni = Accel_LeftAni;
         Accel_LeftAni = null;
-        GameObject Temp_Accel_RightAni = Accel_RightAni;
+        Temp_Accel_RightAni = Accel_RightAni;
         Accel_RightAni = null;
         yield return new WaitForSeconds(Temp_float);
         Accel_LeftAni = Temp_Accel_LeftAni;
         Accel_RightAni = Temp_Accel_RightAni;
         Player_Ani.SetBool("Player_Stun_End", true);
-        TrapMove_Speed = 1;
+        TrapMove_Speed = (Slow_Coroutine != null) ? 0.2f : 1;
         Player_AttackTable_Script.enabled = true;
         Entire_AutoLook.enabled = true;
         Player_Hpbar_Script.Barrier_Bool = true;
@@ -487,7 +495,7 @@ public class Entire_Player_Move : MonoBehaviour {
         TrapMove_Speed = -2;
         Accel_Val = 0;
         yield return new WaitForSeconds(0.2f);
-        TrapMove_Speed = 1;
+        TrapMove_Speed = (Stun_Coroutine != null) ? 0 : (Slow_Coroutine != null) ? 0.2f : 1;
     }
 
 

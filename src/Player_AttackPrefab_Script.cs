@@ -80,15 +80,18 @@ public class Player_AttackPrefab_Script : MonoBehaviour
 			// The roll is 0 to 100 inclusive; defense applies only when the roll exceeds
 			// Understanding_Index, so an index of 100 or more always skips it.
 			int		_RandomVal = Random.Range(0, 100+1);
+			// Each enemy's defense applies to this hit alone, so a strike that passes through keeps
+			// its own damage.
+			int		_HitDamage = Attack_Damage;
 
 			if(Player_Hpbar_Script.Understanding_Index < _RandomVal)
 			{
-				Attack_Damage = (int)(Attack_Damage * Target_Obj.GetComponent<Enemy_Hpbar_Script>().Enemy_Defense);
+				_HitDamage = (int)(Attack_Damage * Target_Obj.GetComponent<Enemy_Hpbar_Script>().Enemy_Defense);
 			}
 			
 			// Damage is applied before the hit text so the text shows the value after defense.
-			Target_Obj.GetComponent<Enemy_Hpbar_Script>().Health_CurrentVal -= Attack_Damage;
-			Target_Obj.GetComponent<Enemy_Hpbar_Script>().Damage_Text_Value = Attack_Damage.ToString("N0");
+			Target_Obj.GetComponent<Enemy_Hpbar_Script>().Health_CurrentVal -= _HitDamage;
+			Target_Obj.GetComponent<Enemy_Hpbar_Script>().Damage_Text_Value = _HitDamage.ToString("N0");
 	   
 			if(Big_Text == false)
 			{				

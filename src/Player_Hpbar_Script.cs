@@ -344,8 +344,8 @@ public class Player_Hpbar_Script : MonoBehaviour
 		Barrier_CurrentVal		=	(int)Barrier_MaxValue_Load;
 		Barrier_Bool	=	true;
 		Player_Barrier_ani.SetBool("Barrier_Repair", true);
-		// The previous timer was cancelled on break; calling this without a break stacks a second
-		// timer and doubles regeneration.
+		// Cancel first, as revival does, so a repair without a break never stacks a second timer.
+		CancelInvoke("Barrier_Recovery_Method");
 		InvokeRepeating("Barrier_Recovery_Method", 	1, 1);
 		
 		Shield_Obj.SetActive(true);
@@ -384,8 +384,10 @@ public class Player_Hpbar_Script : MonoBehaviour
 			Health_CurrentVal_Shadow	=	Health_CurrentVal * Health_MaxValue_ControllType;
 			
 			// After 0.5 s the shadow bar drains 0.001 per 0.02 s, about 0.05 of the bar per
-			// second, until it drops below health.
-			InvokeRepeating("HealthBar_Delay_Method", 0.5f, 0.02f);
+			// second, until it drops below health; a drain under way goes on to the new target.
+			if(!IsInvoking("HealthBar_Delay_Method")) {
+				InvokeRepeating("HealthBar_Delay_Method", 0.5f, 0.02f);
+			}
 			
 			audio.PlayOneShot(Player_Damge_Sound);
 		} else if(Text_Type == "Barrier") {

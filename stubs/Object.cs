@@ -142,6 +142,11 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, next = Engine.clock + time, rate = repeatRate });
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
+        }
+
         public void CancelInvoke()
         {
             Engine.invokes.RemoveAll(i => i.owner == this);

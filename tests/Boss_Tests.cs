@@ -64,6 +64,10 @@ public class Boss_Tests : Scene_Test
 		Assert.Equal(1f / 1.12f, Easy.Enemy_Defense, 4);
 		Assert.Equal(1f / 1.21f, Normal.Enemy_Defense, 4);
 
+		Normal.Potion_Text_Value = "5";
+		Normal.Effect_Text_Create("Potion");
+		Assert.Same(Scene.Canvas_Obj.transform, Assert.Single(Engine.FindAll("Text(Clone)")).transform.parent);
+
 		Easy.Health_CurrentVal = -1;
 		Run(Frame_Time);
 		Assert.True(Easy == null);
@@ -131,6 +135,8 @@ public class Boss_Tests : Scene_Test
 	public void The_Boss_Picks_Two_Distinct_Waypoints_Of_Its_Stage_And_A_Random_Direction_And_Speed_Each_Turn()
 	{
 		Entire_Enemy_Move Boss_Move = Scene.Boss_Obj_Group.GetComponent<Entire_Enemy_Move>();
+		// Turned about Z, as a unit that faces its target is: it still heads for its waypoints.
+		Scene.Boss_Obj_Group.transform.rotation = Quaternion.Euler(0, 0, 90);
 		Run(Frame_Time);
 		int Advance = int.Parse(Boss_Move.Path_Advance.name.Substring(12));
 		int Backward = int.Parse(Boss_Move.Path_Backward.name.Substring(12));

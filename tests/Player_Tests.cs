@@ -83,6 +83,7 @@ public class Player_Tests : Scene_Test
 		Entire_AutoLook Look = Scene.Player_Colider.GetComponent<Entire_AutoLook>();
 		Run(Frame_Time);
 		Player_Move.Stun_Method(1f);
+		Player_Move.Slow_Method(0.2f);
 		float Stun_X = Player_Position.x;
 
 		Input.SetAxis("Horizontal", 1);
@@ -93,7 +94,9 @@ public class Player_Tests : Scene_Test
 		Assert.False(Look.enabled);
 		Assert.False(Player.Barrier_Bool);
 
+		Player_Move.Stun_Method(0.5f);
 		Run(0.6f);
+		Assert.Same(Scene.Effect_Prefab, Player_Move.Accel_RightAni);
 		Assert.True(Player_Position.x > Stun_X);
 		Assert.Equal(1f, Player_Move.TrapMove_Speed);
 		Assert.True(Attack.enabled);
@@ -119,6 +122,16 @@ public class Player_Tests : Scene_Test
 		Player_Move.Elasticity_Method();
 		Assert.Equal(-2f, Player_Move.TrapMove_Speed);
 		Run(0.3f);
+		Assert.Equal(1f, Player_Move.TrapMove_Speed);
+
+		Player_Move.Slow_Method(1f);
+		Player_Move.Stun_Method(0.2f);
+		Run(0.3f);
+		Assert.Equal(0.2f, Player_Move.TrapMove_Speed);
+		Player_Move.Elasticity_Method();
+		Run(0.3f);
+		Assert.Equal(0.2f, Player_Move.TrapMove_Speed);
+		Run(0.5f);
 		Assert.Equal(1f, Player_Move.TrapMove_Speed);
 
 		Player_Move.Curse_Method(0.5f);
@@ -218,6 +231,11 @@ public class Player_Tests : Scene_Test
 		Assert.True(Player.Barrier_Bool);
 		Assert.True(Player.Shield_Obj.activeSelf);
 		Assert.True(Player.BarrierBar_Controll != null);
+
+		Player.Barrier_Repair_Method();
+		Player.Barrier_CurrentVal = 50;
+		Run(1f + Frame_Time);
+		Assert.Equal(52, Player.Barrier_CurrentVal);
 	}
 
 	[Fact]

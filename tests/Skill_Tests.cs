@@ -343,13 +343,13 @@ public class Skill_Tests : Scene_Test
 		Run(0.1f);
 
 		Transform Target = Scene.Player_Colider.transform;
-		Assert.Equal(Target.position + Target.localRotation * new Vector3(0, 0.5f, 0), Brief.transform.position);
+		Assert.Equal(Target.position + Target.rotation * new Vector3(0, 0.5f, 0), Brief.transform.position);
 		Assert.Equal(Target.rotation, Brief.transform.rotation);
 
 		Run(0.3f);
 		Assert.True(Brief == null);
 		Assert.True(Spark == null);
 		Assert.True(Lasting != null);
-		Assert.Equal(Scene.Boss_Colider.transform.position + Scene.Boss_Colider.transform.localRotation * new Vector3(0, 0.5f, 0), Lasting.transform.position);
+		Assert.Equal(Scene.Boss_Colider.transform.position + Scene.Boss_Colider.transform.rotation * new Vector3(0, 0.5f, 0), Lasting.transform.position);
 	}
 }

@@ -78,6 +78,20 @@ public class Stage_Flow_Tests : Scene_Test
 	}
 
 	[Fact]
+	public void The_Player_Walks_Off_A_Bridge_At_Its_Dock()
+	{
+		GameObject Bridge = Stage.Obj("Bridge", 5.5f, -2.5f);
+		Stage.Area(Bridge, 0.2f);
+		Bridge.AddComponent<WayPoint_Serve_Script>().Path_Backward = Scene.Our_Tiles[20];
+		Bridge.AddComponent<Entire_Etc_Move>().StageBoss_DriTime = 2f;
+		Run(Frame_Time);
+		Scene.Player_Obj_Group.transform.position = Bridge.transform.position;
+		Hold(-1, 1.5f);
+
+		Assert.True(Scene.Player_Obj_Group.transform.position.x < 4.5f);
+	}
+
+	[Fact]
 	public void A_Slow_Trap_Holds_The_Player_At_Four_Tenths_While_Inside_And_A_Thorn_Pricks_For_Five()
 	{
 		Trap(_Trap.Slow, 0f).Trap_Prefab = Engine.Prefab("Slow_Puff");

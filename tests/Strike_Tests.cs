@@ -36,6 +36,23 @@ public class Strike_Tests : Scene_Test
 	}
 
 	[Fact]
+	public void A_Spear_Through_Two_Enemies_Takes_Each_Ones_Defence_Alone()
+	{
+		Player_Hpbar_Script.Understanding_Index = -1;
+		Vector3 Between = Below_Boss + new Vector3(0, 0.5f, 0);
+		GameObject Guard = Stage.Obj("Guard", Between.x, Between.y, Stage.Obj("Guard_Group", Between.x, Between.y).transform);
+		Guard.tag = "Enemy_Tag";
+		Stage.Area(Guard, 0.2f);
+		Enemy_Hpbar_Script Guard_Hp = Scene.Enemy(Guard, _Unit.Monster, 200);
+		Run(Frame_Time);
+		Strike(_PlayerAttack_Type.Spear, Below_Boss);
+		Run(0.3f);
+
+		Assert.Equal(200 - 76, Guard_Hp.Health_CurrentVal);
+		Assert.Equal(1200 - 76, Boss.Health_CurrentVal);
+	}
+
+	[Fact]
 	public void Understanding_Skips_Defence_A_Big_Strike_Counts_The_Critical_And_A_Spear_Passes_Through()
 	{
 		Player_Hpbar_Script.Understanding_Index = 101;
