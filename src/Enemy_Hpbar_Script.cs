@@ -95,8 +95,8 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 
 		}
 
-		// The label shows the scaled rating, so it has to be written before line 102 replaces it
-		// with the multiplier.
+		// The label shows the scaled rating, so it has to be written before the rating is replaced
+		// with the multiplier below.
 		if (Enemy_Defense_Text != null) 
 		{
 			Enemy_Defense_Text.text = Enemy_Defense.ToString();

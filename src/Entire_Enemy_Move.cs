@@ -204,10 +204,10 @@ public class Entire_Enemy_Move : MonoBehaviour
 
         if (Path_Advance != null && Path_Backward != null)
         {
-            // Index 12 skips the twelve-character "Ene_ObjPath_" prefix, so the current waypoint
+            // Skipping the "Ene_ObjPath_" prefix leaves the number, so the current waypoint
             // names must follow that form.
-            Number_1 = int.Parse(Path_Advance.name.Substring(12));
-            Number_2 = int.Parse(Path_Backward.name.Substring(12));
+            Number_1 = int.Parse(Path_Advance.name.Substring(Find_Name.Length));
+            Number_2 = int.Parse(Path_Backward.name.Substring(Find_Name.Length));
         }
 
         // The range must hold enough numbers for the loop to exit; a range of one number never

@@ -11,7 +11,7 @@ public class Entire_Player_Move : MonoBehaviour {
     private Vector3 LeftMove_Vector3;
 
     public static float Tocuh_KeyIn;
-    private float HalfHeight;
+    private float HalfWidth;
 
     private float LoadMove_Speed;
     [HideInInspector]
@@ -69,7 +69,7 @@ public class Entire_Player_Move : MonoBehaviour {
         Detection_Index = PlayerPrefs.GetInt("Detection Value") * 0.1f;
         // Half the screen width is the dividing line for touch: the left half steers backward and
         // the right half forward.
-        HalfHeight = Screen.width / 2;
+        HalfWidth = Screen.width / 2;
         Accel_Time = 0;
         TrapMove_Speed = 1;
         Start_WayPont();
@@ -85,12 +85,12 @@ public class Entire_Player_Move : MonoBehaviour {
         if (Input.touchCount > 0) {
             if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary) {
                 Vector3 Temp_Touch = Input.GetTouch(0).position;
-                if (Temp_Touch.x < HalfHeight) {
+                if (Temp_Touch.x < HalfWidth) {
                     Tocuh_KeyIn = -1;
                 }
                 // A touch exactly on the midline sets neither direction and keeps the keyboard
                 // value.
-                if (Temp_Touch.x > HalfHeight) {
+                if (Temp_Touch.x > HalfWidth) {
                     Tocuh_KeyIn = 1;
                 }
             }
