@@ -77,7 +77,7 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 		}
 
 		// Reciprocal of max health, so fill is health times this; a max of 0 makes it infinite.
-		Health_MaxValue_ControllType = ((float)1)/Health_MaxVal;
+		Health_MaxValue_ControllType = 1f/Health_MaxVal;
 
 		// Easy and Normal scale defense down to 40% and 70%, cut to a whole number; Hard and any
 		// other level keep the inspector value. For example 35 becomes 14 on Easy and 24 on
@@ -104,7 +104,7 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 		// Turns the defense rating into a damage multiplier of 1/(1 + 0.01*defense); for example
 		// defense 50 gives 1/1.5, about 0.667, and defense 0 gives 1. The double subtraction
 		// cancels out.
-		Enemy_Defense = 1f-(1.0f-((float)(1.0f/((0.01f*Enemy_Defense)+1))));
+		Enemy_Defense = 1f-(1.0f-(1.0f/((0.01f*Enemy_Defense)+1)));
 
 		// Clearing the event before subscribing leaves exactly one handler, which Update then
 		// calls every frame.
@@ -353,8 +353,7 @@ public class Enemy_Hpbar_Script : MonoBehaviour {
 	/// </summary>
 	Vector4 hexColor(float r,float g,float b,float a)
 	{
-		Vector4 ColorZip = new Vector4(r/255f , g/255f , b/255f , a/255f);
-		return ColorZip;
+		return new Vector4(r/255f , g/255f , b/255f , a/255f);
 	}
 
 }//class Enemy_Hpbar_Script

@@ -23,7 +23,7 @@ public class Enemy_Sprite_Script : MonoBehaviour {
 		Health_Limit_Group = new float[Sprite_Group.Length];
 		for (int i = 0; i < Sprite_Group.Length; i++) 
 		{
-			Health_Limit_Group[i] = Enemy_Hpbar_Script.Health_MaxVal * ((float)(Sprite_Group.Length-i))/((float)(Sprite_Group.Length+1));
+			Health_Limit_Group[i] = Enemy_Hpbar_Script.Health_MaxVal * (Sprite_Group.Length-i)/(Sprite_Group.Length+1);
 		}
 	}
 

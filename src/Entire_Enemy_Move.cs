@@ -227,12 +227,9 @@ public class Entire_Enemy_Move : MonoBehaviour
     {
         if (Path_Advance != null)
         {
-            Vector3 Cacul_1 = transform.position;
-            Vector3 Cacul_2 = Path_Advance.transform.position;
-
             // The direction is taken again every frame, so the unit bends toward the waypoint as
             // it moves.
-            RightMove_Vector3 = (Cacul_2 - Cacul_1).normalized;
+            RightMove_Vector3 = (Path_Advance.transform.position - transform.position).normalized;
         }
         else if (Path_Advance == null)
         {
@@ -246,10 +243,7 @@ public class Entire_Enemy_Move : MonoBehaviour
     {
         if (Path_Backward != null)
         {
-            Vector3 Cacul_1 = transform.position;
-            Vector3 Cacul_2 = Path_Backward.transform.position;
-
-            LeftMove_Vector3 = (Cacul_2 - Cacul_1).normalized;
+            LeftMove_Vector3 = (Path_Backward.transform.position - transform.position).normalized;
         }
         else if (Path_Backward == null)
         {

@@ -70,10 +70,7 @@ public class Entire_Etc_Move : MonoBehaviour
     {
         if (Path_Advance != null)
         {
-            Vector3 Cacul_1 = transform.position;
-            Vector3 Cacul_2 = Path_Advance.transform.position;
-
-            RightMove_Vector3 = (Cacul_2 - Cacul_1).normalized;
+            RightMove_Vector3 = (Path_Advance.transform.position - transform.position).normalized;
         }
         else if (Path_Advance == null)
         {
@@ -85,10 +82,7 @@ public class Entire_Etc_Move : MonoBehaviour
     {
         if (Path_Backward != null)
         {
-            Vector3 Cacul_1 = transform.position;
-            Vector3 Cacul_2 = Path_Backward.transform.position;
-
-            LeftMove_Vector3 = (Cacul_2 - Cacul_1).normalized;
+            LeftMove_Vector3 = (Path_Backward.transform.position - transform.position).normalized;
         }
         else if (Path_Backward == null)
         {

@@ -285,12 +285,12 @@ public class Entire_Player_Move : MonoBehaviour {
                         // the two halves of the path use mirrored effects.
                         if (gameObject.transform.position.y <= 0) {
                             if (Accel_RightAni != null) {
-                                GameObject Go_RightAccel = (GameObject)Instantiate(Accel_RightAni, transform.position + Player_Colider.transform.localRotation * Accel_RightVector3, transform.rotation);
+                                Instantiate(Accel_RightAni, transform.position + Player_Colider.transform.localRotation * Accel_RightVector3, transform.rotation);
                             }
                         }
                         else if (gameObject.transform.position.y > 0) {
                             if (Accel_LeftAni != null) {
-                                GameObject Go_LeftAccel = (GameObject)Instantiate(Accel_LeftAni, transform.position + Player_Colider.transform.localRotation * Accel_RightVector3, transform.rotation);
+                                Instantiate(Accel_LeftAni, transform.position + Player_Colider.transform.localRotation * Accel_RightVector3, transform.rotation);
                             }
                         }
                         // Evasion is only switched on when the stored detection value is non-zero;
@@ -313,12 +313,12 @@ public class Entire_Player_Move : MonoBehaviour {
                     if (Accel_Val > 0.8f) {
                         if (gameObject.transform.position.y <= 0) {
                             if (Accel_LeftAni != null) {
-                                GameObject Go_LeftAccel = (GameObject)Instantiate(Accel_LeftAni, transform.position + Player_Colider.transform.localRotation * Accel_LeftVector3, transform.rotation);
+                                Instantiate(Accel_LeftAni, transform.position + Player_Colider.transform.localRotation * Accel_LeftVector3, transform.rotation);
                             }
                         }
                         else if (gameObject.transform.position.y > 0) {
                             if (Accel_RightAni != null) {
-                                GameObject Go_RightAccel = (GameObject)Instantiate(Accel_RightAni, transform.position + Player_Colider.transform.localRotation * Accel_LeftVector3, transform.rotation);
+                                Instantiate(Accel_RightAni, transform.position + Player_Colider.transform.localRotation * Accel_LeftVector3, transform.rotation);
                             }
                         }
                         if (Detection_Index != 0) {
@@ -384,8 +384,7 @@ public class Entire_Player_Move : MonoBehaviour {
     /// about 0.63 alpha for the dimmed sprite.
     /// </summary>
     Vector4 hexColor(float r, float g, float b, float a) {
-        Vector4 temp = new Vector4(r / 255f, g / 255f, b / 255f, a / 255f);
-        return temp;
+        return new Vector4(r / 255f, g / 255f, b / 255f, a / 255f);
     }
 
 

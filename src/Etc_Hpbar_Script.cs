@@ -40,10 +40,10 @@ public class Etc_Hpbar_Script : MonoBehaviour {
 		Unit_MiniBar();
 		HpBar_Prefab_Vector3 = new Vector3(0 , HpBar_Distance , 0);
 		Health_CurrentVal = (int)Health_MaxVal;
-		Health_MaxValue_ControllType = ((float)1)/Health_MaxVal;
+		Health_MaxValue_ControllType = 1f/Health_MaxVal;
 		// Same multiplier as the enemy bar, 1/(1 + 0.01*defense), with no difficulty scaling
 		// applied.
-		Enemy_Defense = 1f-(1.0f-((float)(1.0f/((0.01f*Enemy_Defense)+1))));
+		Enemy_Defense = 1f-(1.0f-(1.0f/((0.01f*Enemy_Defense)+1)));
 
 		Damage_Apply = null;
 		Damage_Apply += Ene_MaxHp_Damage_Apply;
@@ -132,8 +132,7 @@ public class Etc_Hpbar_Script : MonoBehaviour {
 	Vector4 hexColor(float r,float g,float b,float a)
 	{
 		// Integer literal 255 still gives float division, because the channel values are floats.
-		Vector4 ColorZip = new Vector4(r/255 , g/255 , b/255 , a/255);
-		return ColorZip;
+		return new Vector4(r/255 , g/255 , b/255 , a/255);
 	}
 
 }//class Etc_Hpbar_Script

@@ -503,8 +503,7 @@ public class Player_Hpbar_Script : MonoBehaviour
 	/// Takes 0..255 channels and returns a 0..1 color.
 	/// </summary>
 	Vector4 hexColor(float r, float g, float b, float a) {
-		Vector4 a_color = new Vector4(r/255f, g/255f, b/255f, a/255f);
-		return a_color;
+		return new Vector4(r/255f, g/255f, b/255f, a/255f);
 	}  
 	
 	
