@@ -85,7 +85,7 @@ public class Boss_SkillPrefab_Script : MonoBehaviour
 		} else if (Skill_MoveType == _Skill_Move.Guided) {
 			// Reference "forward" for Move_Guided's angle: the projectile travels along its local
 			// down axis.
-			Skill_MoveVector3 = new Vector3 (0, -1, 0);
+			Skill_MoveVector3 = Vector3.down;
 			Skill_AddApply += Move_Guided;
 			// Keeps the base turn rate, because Move_Guided_Serve overwrites Skill_Guided_Value.
 			Chan_Val = Skill_Guided_Value;

@@ -22,7 +22,7 @@ public class Player_AttackPrefab_Script : MonoBehaviour
 	private 			float 				deadHeight_y = 3.6f;
 	public 				GameObject[]		BossHit_Prefab = new GameObject[3];
 	
-	private				Vector3				Skill_MoveVector3 = new Vector3(0.0f, 1.0f, 0.0f);
+	private				Vector3				Skill_MoveVector3 = Vector3.up;
 
 	/// <summary>
 	/// Strikes always move along their own local up axis; rotating the object is the only way to
